@@ -1,0 +1,37 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Plays sound effects by name through one audio source.
+/// </summary>
+public class AudioProducer2D : GenericSingletonMonoBehaviour<AudioProducer2D>
+{
+    [SerializeField] private AudioSource sfxAudioSource;
+    [SerializeField] private AudioClip[] sfxClips;
+
+    public void PlaySfx(string sfxName)
+    {
+        sfxAudioSource.PlayOneShot(Array.Find(sfxClips, clip => clip.name == sfxName));
+    }
+
+    public void PlaySfxDelayed(string sfxName, float delay)
+    {
+        StartCoroutine(PlaySfxDelayedCoroutine(sfxName, delay));
+    }
+
+    /// <summary>
+    /// True when sound is turned on and false when it is turned off, as SoundButtonController
+    /// passes it; while off, nothing plays.
+    /// </summary>
+    public void SfxMute(bool isSfxOn)
+    {
+        sfxAudioSource.mute = !isSfxOn;
+    }
+
+    private IEnumerator PlaySfxDelayedCoroutine(string sfxName, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        PlaySfx(sfxName);
+    }
+}

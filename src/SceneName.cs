@@ -1,0 +1,7 @@
+/// <summary>
+/// Scenes by their build index.
+/// </summary>
+public enum SceneName
+{
+    MAIN = 0
+}
