@@ -128,11 +128,10 @@ public static class GameHost
     // What the views show: the overlay on top, the texts, the tile and piece views, the sound sprite.
     public static string Screen()
     {
-        var canvas = SceneBuilder.Board.parent.parent;
         var top = "game";
-        for (var i = 0; i < canvas.childCount; i++)
+        for (var i = 0; i < SceneBuilder.Root.childCount; i++)
         {
-            var child = canvas.GetChild(i);
+            var child = SceneBuilder.Root.GetChild(i);
             if (SceneBuilder.Overlays.Contains(child) && child.gameObject.activeSelf)
             {
                 top = child != SceneBuilder.Tutorial ? child.gameObject.name : SceneBuilder.TutorialPage1.gameObject.activeSelf ? "tutorial 1" : "tutorial 2";

@@ -17,7 +17,7 @@ public static class SceneBuilder
         "PIECE_RETURN_TO_HAND", "MINION_BLUE", "MINION_GREEN", "MINION_ORANGE", "MINION_RED", "MINION_PURPLE"
     };
 
-    public static RectTransform Board, Tutorial, TutorialPage1;
+    public static RectTransform Root, Board, Tutorial, TutorialPage1;
     public static RectTransform[] Slots, Overlays;
     public static Text[] ScoreTexts, HighScoreTexts;
     public static Text GoalCount;
@@ -27,7 +27,7 @@ public static class SceneBuilder
     {
         var canvasObject = new GameObject("canvas");
         var canvas = canvasObject.AddComponent<Canvas>();
-        var root = (RectTransform)canvasObject.transform;
+        var root = Root = (RectTransform)canvasObject.transform;
         root.sizeDelta = new Vector2(Screen.width, Screen.height);
         root.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         new GameObject("event system").AddComponent<EventSystem>();
