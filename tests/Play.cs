@@ -17,9 +17,12 @@ static class Play
 
     static Play()
     {
-        Host.persistentDataPath = Path.Combine(Path.GetTempPath(), "puzzle-tests-" + Guid.NewGuid());
+        Host.persistentDataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "puzzle-tests-" + Guid.NewGuid())).FullName;
         Console.SetOut(output);
     }
+
+    // Reached through Play, so that the temp folder is set before the file is touched.
+    public static string SaveFile => Path.Combine(Host.persistentDataPath, "save.dat");
 
     public static ObdalorSavedData Saved => GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData;
 

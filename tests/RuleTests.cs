@@ -137,7 +137,7 @@ public class RuleTests
     [Fact]
     public void PlayerDataWritesAndReadsARunWithItsTileLinks()
     {
-        File.Delete(Path.Combine(Host.persistentDataPath, "save.dat"));
+        File.Delete(SaveFile);
         var data = new PlayerData<ObdalorSavedData>();
         Assert.Equal(-1, data.SavedData.LastScore);
 
