@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 
 /// <summary>
@@ -248,7 +250,7 @@ public class GameController : MonoBehaviour
 
     void LoadBoard()
     {
-        board = GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastBoard;
+        board = Copy(GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastBoard);
         GameplayEventManager.TriggerBoardInitialized(board);
         GenericSingletonMonoBehaviour<AudioProducer2D>.Instance.PlaySfx("BOARD_INITIALIZE");
     }
@@ -267,7 +269,7 @@ public class GameController : MonoBehaviour
 
     void LoadHand()
     {
-        hand = GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastHand;
+        hand = Copy(GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastHand);
         GameplayEventManager.TriggerHandInitialized(hand);
         SceneEventManager.TriggerInputEnabled();
     }
@@ -303,7 +305,7 @@ public class GameController : MonoBehaviour
 
     void LoadGoal()
     {
-        goal = GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastGoal;
+        goal = Copy(GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastGoal);
         GameplayEventManager.TriggerGoalUpdated(goal);
     }
 
@@ -458,15 +460,16 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores references to the live board, hand and goal objects, then writes them with Save.
+    /// Stores copies of the board, hand and goal, then writes them with Save; as the saved data
+    /// shares no object with the live run, a save made mid-move still holds this settled state.
     /// </summary>
     void PersistGameState()
     {
         GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastAllowedBlockColorTypes = allowedBlockColorTypes;
-        GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastBoard = board;
-        GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastHand = hand;
+        GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastBoard = Copy(board);
+        GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastHand = Copy(hand);
         GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastScore = score;
-        GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastGoal = goal;
+        GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastGoal = Copy(goal);
         GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.Save();
     }
 
@@ -478,6 +481,17 @@ public class GameController : MonoBehaviour
         GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastScore = -1;
         GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastGoal = null;
         GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.Save();
+    }
+
+    static T Copy<T>(T original)
+    {
+        using (MemoryStream stream = new MemoryStream())
+        {
+            BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Serialize(stream, original);
+            stream.Position = 0;
+            return (T)formatter.Deserialize(stream);
+        }
     }
 
     /// <summary>

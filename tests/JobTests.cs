@@ -167,6 +167,26 @@ public class JobTests
         }
     }
 
+    // Sent away mid-move, on the first move of a loaded run or on one after a settled move.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AKillMidMoveLeavesTheLastSettledRunSaved(bool settledMoveFirst)
+    {
+        Game(new[] { PieceOf(PieceType.Single, "A"), PieceOf(PieceType.Single, "B"), PieceOf(PieceType.Single, "C") },
+            "......", "......", "......", "......", "......", "AA....");
+        if (settledMoveFirst) Do("drag 2 6 6");
+        // The explosion's wait outlasts the command's frames, so the app is sent away mid-move.
+        GenericSingletonMonoBehaviour<GameplayParameters>.Instance.explodeEvaluateDuration = 60f;
+        Do("drag 1 6 3");
+        Do("background");
+
+        var saved = new PlayerData<ObdalorSavedData>().SavedData;
+        Assert.False(saved.LastBoard.Tiles[5, 0].IsEmpty);
+        Assert.NotNull(saved.LastHand.Pieces[0]);
+        Assert.Equal(5, saved.LastGoal.Count);
+    }
+
     [Fact]
     public void RateOpensTheStoreEscapeQuitsAndABackgroundIsReportedOnceAtTheNextStart()
     {
