@@ -16,7 +16,7 @@ public class GameplayEventManager {
     public delegate void TileEvent(Tile tile);
     public delegate void TileBlockEvent(Tile tile,Block block);
     public delegate void TileDirectionIntEvent(Tile tile,Direction direction,int count);
-    public delegate void TileTileDirectionEvent(Tile sourceTile,Tile destinationTile);
+    public delegate void TileTileEvent(Tile sourceTile,Tile destinationTile);
     public delegate void GoalEvent(Goal goal);
     #endregion
 
@@ -34,7 +34,7 @@ public class GameplayEventManager {
     /// Raised after the block has moved, so listeners see the source empty and the destination
     /// filled.
     /// </summary>
-    public static event TileTileDirectionEvent OnBlockOnSourceTileMovedToDestinationTile;
+    public static event TileTileEvent OnBlockOnSourceTileMovedToDestinationTile;
     public static event PieceTileEvent OnPiecePutOnTile;
     public static event IntEvent OnScoreUpdated;
     public static event IntEvent OnHighScoreUpdated;

@@ -108,9 +108,8 @@ public class PieceController : MonoBehaviour, IBeginDragHandler, IDragHandler, I
         var raycastResults = new List<RaycastResult>();
         EventSystem.current.RaycastAll(newEventData, raycastResults);
 
-        // Despite its name, true means the piece goes back to the hand. It becomes false only
-        // after a legal placement.
-        var isSnappedToTile = true;
+        // Becomes false only after a legal placement.
+        var isReturnedToHand = true;
         // With input disabled, every drop returns the piece to the hand.
         if(isInputEnabled)
         {
@@ -122,7 +121,7 @@ public class PieceController : MonoBehaviour, IBeginDragHandler, IDragHandler, I
                     var tile = tileController.Tile;
                     if (GameplayRuleChecker.IsPutActionLegal(piece, tile))
                     {
-                        isSnappedToTile = false;
+                        isReturnedToHand = false;
 
                         piece.PutOnTile(tile);
                         GameplayEventManager.TriggerPiecePutOnTile(piece, tile);
@@ -137,7 +136,7 @@ public class PieceController : MonoBehaviour, IBeginDragHandler, IDragHandler, I
             }
         }
 
-        if(isSnappedToTile)
+        if(isReturnedToHand)
         {
             rectTransform.SetParent(containerRectTransform);
             // Tweens back to the slot centre over 0.2 s.
