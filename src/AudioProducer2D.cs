@@ -21,10 +21,9 @@ public class AudioProducer2D : GenericSingletonMonoBehaviour<AudioProducer2D>
     }
 
     /// <summary>
-    /// True when sound is turned on and false when it is turned off, as SoundButtonController
-    /// passes it; while off, nothing plays.
+    /// While off, nothing plays.
     /// </summary>
-    public void SfxMute(bool isSfxOn)
+    public void SetSfxOn(bool isSfxOn)
     {
         sfxAudioSource.mute = !isSfxOn;
     }

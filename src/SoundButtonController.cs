@@ -39,9 +39,7 @@ public class SoundButtonController : MonoBehaviour {
 
     #region Methods
     void EnableSound() {
-        // SfxMute is passed true when sound is turned on and false when it is turned off; a change
-        // here must keep that pairing.
-        GenericSingletonMonoBehaviour<AudioProducer2D>.Instance.SfxMute(true);
+        GenericSingletonMonoBehaviour<AudioProducer2D>.Instance.SetSfxOn(true);
 
         foreach (Image soundButton in soundButtons) {
             soundButton.sprite=GenericSingletonMonoBehaviour<AssetReferences>.Instance.soundButtonOn;
@@ -49,7 +47,7 @@ public class SoundButtonController : MonoBehaviour {
     }
 
     void DisableSound() {
-        GenericSingletonMonoBehaviour<AudioProducer2D>.Instance.SfxMute(false);
+        GenericSingletonMonoBehaviour<AudioProducer2D>.Instance.SetSfxOn(false);
 
         foreach (Image soundButton in soundButtons) {
             soundButton.sprite=GenericSingletonMonoBehaviour<AssetReferences>.Instance.soundButtonOff;
