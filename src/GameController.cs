@@ -36,13 +36,11 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// The saved data is read once before StartGame, then any duration left by a pause is sent and
-    /// cleared so it is reported only once.
+    /// After StartGame, any duration left by a pause is sent and cleared so it is reported only
+    /// once.
     /// </summary>
     void Start()
     {
-        ObdalorSavedData obdalorSavedDataCheck = GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData;
-
         StartGame();
 
         float lastRunDuration = GenericSingleton<PlayerData<ObdalorSavedData>>.Instance.SavedData.LastRunDuration;

@@ -111,11 +111,9 @@ public class GameplayRuleChecker {
     public static bool IsTilesAndNeighboursLegalForExplodeEffectByDirection(Tile tile,Direction direction) {
         bool legal=false;
 
-        Tile tile1=null;
+        Tile tile1=tile;
         Tile tile2=null;
         Tile tile3=null;
-
-        tile1=tile;
 
         // Each step checks the tile before stepping, so an edge leaves the later tiles null
         // instead of throwing.

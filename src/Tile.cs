@@ -29,7 +29,7 @@ public class Tile
 		this.block = block;
 
 		// A null block starts the tile empty; any other block starts it filled.
-		isEmpty = block == null ? true : false;
+		isEmpty = block == null;
 		neighbourTiles = new Dictionary<Direction, Tile>();
 	}
 
